@@ -13,6 +13,8 @@ public static class Scenes
 		return new GameObject(name) { tag = tag, layer = layer };
 	}
 
+	public static GameObject Find(string name) => GameObject.Find(name);
+
 	static GameObject Prefab(string name)
 	{
 		var go = Make(name);
@@ -27,7 +29,7 @@ public static class Scenes
 		Input.buttons.Clear();
 	}
 
-	/// <summary>The first-person court, with one loose ball.</summary>
+	// The first-person court, with one loose ball.
 	public static void Court()
 	{
 		Load("court");
@@ -66,7 +68,7 @@ public static class Scenes
 		LooseBall();
 	}
 
-	/// <summary>A loose ball on the court, which PickUpBall hands to the player.</summary>
+	// A loose ball on the court, which PickUpBall hands to the player.
 	public static GameObject LooseBall()
 	{
 		var go = Make("LooseBall");
@@ -77,7 +79,7 @@ public static class Scenes
 		return go;
 	}
 
-	/// <summary>The slingshot level, loaded as "level 2".</summary>
+	// The slingshot level, loaded as "level 2".
 	public static void Level()
 	{
 		Load("level 2");
@@ -122,7 +124,7 @@ public static class Scenes
 		return go;
 	}
 
-	/// <summary>The main menu: a button to the level and one to a web page.</summary>
+	// The main menu: a button to the level and one to a web page.
 	public static void Menu()
 	{
 		Load("Menu");
@@ -132,7 +134,7 @@ public static class Scenes
 		more.loadUrl = true;
 	}
 
-	/// <summary>What a pause button does: stops time and shows the pause menu.</summary>
+	// What a pause button does: stops time and shows the pause menu.
 	public static PauseMenuScript Pause()
 	{
 		Time.timeScale = 0;
@@ -152,7 +154,7 @@ public static class Scenes
 		Engine.Step(Frame);
 	}
 
-	/// <summary>A click at a point of the GUI (y running down), as drawn under a scale.</summary>
+	// A click at a point of the GUI (y running down), as drawn under a scale.
 	public static void Click(float x, float y, float scale = 1)
 	{
 		Input.mousePosition = new Vector3(x * scale, Screen.height - y * scale);
@@ -160,7 +162,7 @@ public static class Scenes
 		Engine.Step(Frame);
 	}
 
-	/// <summary>Holds Fire1 for a while, lets go, and returns the ball thrown.</summary>
+	// Holds Fire1 for a while, lets go, and returns the ball thrown.
 	public static GameObject Throw(float held)
 	{
 		Input.buttons.Add("Fire1");
@@ -170,7 +172,7 @@ public static class Scenes
 		return Engine.objects.LastOrDefault(o => o.name == "Ball(Clone)");
 	}
 
-	/// <summary>The player touches a new loose ball and picks it up.</summary>
+	// The player touches a new loose ball and picks it up.
 	public static void PickUp()
 	{
 		var ball = LooseBall();
@@ -189,14 +191,14 @@ public static class Scenes
 		ball.SendMessage("OnTriggerEnter", GameObject.Find("Basket").collider);
 	}
 
-	/// <summary>Where a point of the level's world is on the screen.</summary>
+	// Where a point of the level's world is on the screen.
 	public static Vector3 ScreenOf(Vector3 world)
 	{
 		var c = Camera.main.transform.position;
 		return new Vector3(Screen.width / 2f + (world.x - c.x) * Screen.height / 10f, Screen.height / 2f + (world.y - c.y) * Screen.height / 10f);
 	}
 
-	/// <summary>Presses on a point, drags by pull and lets go.</summary>
+	// Presses on a point, drags by pull and lets go.
 	public static void Launch(Vector3 at, Vector3 pull)
 	{
 		Input.buttons.Add("Fire1");

@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public float wake; public int frame; }
 
-		/// <summary>Runs one frame of the given length (scaled by Time.timeScale).</summary>
+		// Runs one frame of the given length (scaled by Time.timeScale).
 		public static void Step(float seconds)
 		{
 			frame++;
@@ -50,9 +50,8 @@ namespace UnityEngine
 
 		internal static void Run(MonoBehaviour owner, IEnumerator body)
 		{
-			var r = new Routine { owner = owner, body = body };
-			routines.Add(r);
-			Advance(r);
+			routines.Add(new Routine { owner = owner, body = body });
+			Advance(routines.Last());
 		}
 
 		// Runs a coroutine to its next yield: null waits a frame, WaitForSeconds waits for Time.time.
@@ -77,7 +76,7 @@ namespace UnityEngine
 	{
 		public string name;
 
-		/// <summary>Clones a prefab into the scene, active, with copies of its components.</summary>
+		// Clones a prefab into the scene, active, with copies of its components.
 		public static Object Instantiate(Object original)
 		{
 			var source = (GameObject)original;
@@ -101,11 +100,7 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static void Destroy(Object obj, float t = 0)
-		{
-			var go = (GameObject)obj;
-			go.destroyAt = Math.Min(go.destroyAt, Time.time + t);
-		}
+		public static void Destroy(Object obj, float t = 0) => ((GameObject)obj).destroyAt = Math.Min(((GameObject)obj).destroyAt, Time.time + t);
 	}
 
 	public class GameObject : Object
@@ -142,7 +137,7 @@ namespace UnityEngine
 		public void SetActiveRecursively(bool state)
 		{
 			active = state;
-			foreach (var child in Engine.Children(this)) child.SetActiveRecursively(state);
+			Engine.Children(this).ForEach(child => child.SetActiveRecursively(state));
 		}
 
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
@@ -155,7 +150,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>Calls the method on every behaviour of this object that has it.</summary>
+		// Calls the method on every behaviour of this object that has it.
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (var b in components.OfType<MonoBehaviour>().ToList()) b.Call(methodName, value);
@@ -176,10 +171,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
+	public class Behaviour : Component { public bool enabled = true; }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -239,7 +231,7 @@ namespace UnityEngine
 	{
 		public Vector3 size = Vector3.one;
 
-		/// <summary>Whether the ray meets this collider's box within distance.</summary>
+		// Whether the ray meets this collider's box within distance.
 		public bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit();
@@ -259,12 +251,9 @@ namespace UnityEngine
 	public struct Ray { public Vector3 origin, direction; }
 	public struct RaycastHit { }
 
-	public static class Physics
-	{
-		public static void IgnoreCollision(Collider a, Collider b) { }
-	}
+	public static class Physics { public static void IgnoreCollision(Collider a, Collider b) { } }
 
-	/// <summary>Orthographic: half the screen height is 5 world units, centred on the camera.</summary>
+	// Orthographic: half the screen height is 5 world units, centred on the camera.
 	public class Camera : Behaviour
 	{
 		public static Camera main => Engine.objects.Where(o => o.active && o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
@@ -280,7 +269,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 p) => new Ray { origin = ScreenToWorldPoint(new Vector3(p.x, p.y)), direction = Vector3.forward };
 	}
 
-	/// <summary>The host sets the held buttons, this frame's keys and a click at mousePosition.</summary>
+	// The host sets the held buttons, this frame's keys and a click at mousePosition.
 	public static class Input
 	{
 		public static Vector3 mousePosition;
@@ -294,26 +283,15 @@ namespace UnityEngine
 
 	public enum KeyCode { O }
 
-	public static class Time
-	{
-		public static float deltaTime, time, timeScale = 1;
-	}
+	public static class Time { public static float deltaTime, time, timeScale = 1; }
 
-	public static class Screen
-	{
-		public static int width = 960, height = 600;
-		public static bool showCursor, lockCursor;
-	}
+	public static class Screen { public static int width = 960, height = 600; public static bool showCursor, lockCursor; }
 
 	public static class Application
 	{
 		public static string loadedLevelName = "", url;
 
-		public static void LoadLevel(string name)
-		{
-			Engine.objects.Clear();
-			loadedLevelName = name;
-		}
+		public static void LoadLevel(string name) { Engine.objects.Clear(); loadedLevelName = name; }
 
 		public static void OpenURL(string address) => url = address;
 	}
@@ -336,20 +314,13 @@ namespace UnityEngine
 		public void Play() => isPlaying = true;
 	}
 
-	public static class AudioListener
-	{
-		public static bool pause;
-		public static float volume = 1;
-	}
+	public static class AudioListener { public static bool pause; public static float volume = 1; }
 
 	public class GUIStyle { }
 
-	public class GUISkin : Object
-	{
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle();
-	}
+	public class GUISkin : Object { public GUIStyle label = new GUIStyle(), button = new GUIStyle(); }
 
-	/// <summary>Draws nothing: the texts of the last frame's OnGUI are kept in shown.</summary>
+	// Draws nothing: the texts of the last frame's OnGUI are kept in shown.
 	public static class GUI
 	{
 		public static readonly List<string> shown = new List<string>();
@@ -364,7 +335,7 @@ namespace UnityEngine
 		public static void BeginGroup(Rect position) => group = new Vector3(position.x, position.y);
 		public static void EndGroup() => group = Vector3.zero;
 
-		/// <summary>True when this frame's click falls in the rect (GUI y runs down).</summary>
+		// True when this frame's click falls in the rect (GUI y runs down).
 		public static bool Button(Rect position, string text, GUIStyle style = null)
 		{
 			Show(text);
@@ -373,10 +344,7 @@ namespace UnityEngine
 			return Input.click && x >= 0 && x < position.width && y >= 0 && y < position.height;
 		}
 
-		static void Show(string text)
-		{
-			if (text != "") shown.Add(text);
-		}
+		static void Show(string text) { if (text != "") shown.Add(text); }
 	}
 
 	public struct Rect
@@ -392,10 +360,7 @@ namespace UnityEngine
 		public static Matrix4x4 Scale(Vector3 v) => new Matrix4x4 { scale = v };
 	}
 
-	public struct Quaternion
-	{
-		public static Quaternion identity => new Quaternion();
-	}
+	public struct Quaternion { public static Quaternion identity => new Quaternion(); }
 
 	public struct Vector3
 	{
@@ -409,14 +374,12 @@ namespace UnityEngine
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public float this[int i] => i == 0 ? x : i == 1 ? y : z;
 
-		public void Normalize() => this = magnitude > 1e-5f ? this / magnitude : zero;
+		public void Normalize() => this = magnitude > 1e-5f ? this * (1 / magnitude) : zero;
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-		public static Vector3 operator *(float f, Vector3 a) => a * f;
-		public static Vector3 operator /(Vector3 a, float f) => a * (1 / f);
-		public override string ToString() => "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
+		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Color
@@ -451,7 +414,7 @@ namespace UnityEngine
 
 	public class WaitForSeconds
 	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 }
