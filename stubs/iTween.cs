@@ -1,6 +1,5 @@
-// Stand-in for the iTween animation library: a small working tween. MoveAdd moves its target by
-// x/y/z over "time", linearly, back and forth for looptype pingPong; PunchPosition shakes it by
-// x/y/z and brings it back within "time"; Stop stops every tween. Other keys are ignored.
+// Stand-in for the iTween animation library: a small working tween (MoveAdd, once or pingPong;
+// PunchPosition, which comes back within its time; Stop). Other keys are ignored.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -55,21 +55,14 @@ public class CourtTests
 	}
 
 	[Fact]
-	public void BasketCountsOncePlaysSound5AndScores3FromBeyondTheLine()
+	public void BasketCountsOncePlaysSound5ScoresAndStepsTheStreakToX2ThenX3AndTheFireBall()
 	{
 		var ball = Started();
 		Basket(ball);
 		Basket(ball);
 		Hit(ball, "Wall");
 		var source = Cam.GetComponent<AudioSource>();
-		Assert.True(source.clip == Shoot.sounds[5] && source.volume == 0.6f);
-		Assert.Equal((1, 3, 1), (Score.baskets, Score.points, Score.counterx2));
-	}
-
-	[Fact]
-	public void PointsAre2InsideTimesX2AfterThreeInARowAndX3WithTheFireBallAfterSix()
-	{
-		Basket(Started());
+		Assert.True(source.clip == Shoot.sounds[5] && source.volume == 0.6f && Score.baskets == 1);
 		Find("ThreePointArea").SendMessage("OnTriggerStay", Player);
 		var points = new[] { 3, 5, 7, 11, 15, 19, 25 };
 		for (int i = 1; i <= 7; i++)
