@@ -109,12 +109,12 @@ public static class Scenes
 
 		Make("Backboard").AddComponent<WobbleBackBoard>();
 		Make("HOOP1");
+		Label("BestLabel").AddComponent<Scores>().Name = "Best";
 		Label("ScoreLabel").AddComponent<HUDTxt>().labelName = HUDTxt.LabelName.score;
 		Label("LivesLabel").AddComponent<HUDTxt>().labelName = HUDTxt.LabelName.lives;
 		var info = Label("InfoPopUp");
 		info.AddComponent<HUDTxt>().labelName = HUDTxt.LabelName.infoPopUp;
 		info.AddComponent<FadeTextMesh>();
-		Label("BestLabel").AddComponent<Scores>().Name = "Best";
 	}
 
 	static GameObject Label(string name)

@@ -138,10 +138,11 @@ public class CourtTests
 		Press(KeyCode.O);
 		Engine.Step(Frame);
 		Assert.True(Time.timeScale == 0 && AudioListener.pause && !Shoot.enabled && !Cam.GetComponent<MouseLook>().enabled && Screen.showCursor);
-		for (int i = 0; i < 7; i++) Click(640, 227);
-		Assert.Equal(10, Cam.GetComponent<MouseLook>().sensitivityY);
-		for (int i = 0; i < 12; i++) Click(585, 227);
-		Assert.Equal(1, Find("Player").GetComponent<MouseLook>().sensitivityX);
+		foreach (var (x, limit) in new[] { (640, 10f), (585, 1f) })
+		{
+			for (int i = 0; i < 12; i++) Click(x, 227);
+			Assert.Equal((limit, limit), (Find("Player").GetComponent<MouseLook>().sensitivityX, Cam.GetComponent<MouseLook>().sensitivityY));
+		}
 		Click(640, 280);
 		Engine.Step(Frame);
 		Assert.Contains("no", GUI.shown);

@@ -119,7 +119,9 @@ public class LevelTests
 	[Fact]
 	public void LabelsShowScoreAndLivesAndInfoFadesIn()
 	{
+		Scores.score = 5;
 		Started();
+		Assert.Equal(0, Scores.score);
 		Assert.Equal("SCORE: 0 LIVES: 3", Text("ScoreLabel") + " " + Text("LivesLabel"));
 		Find("BestLabel").SendMessage("ScoreUpdate", 7);
 		Find("ScoreLabel").SendMessage("ChangeScore");
