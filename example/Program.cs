@@ -51,7 +51,7 @@ static class Program
 		Basket(ball);
 		Basket(ball);
 		var sound = cam.GetComponent<AudioSource>();
-		Say("basket beyond the line", "points", score.points, "baskets", score.baskets, "sound", Array.IndexOf(shoot.sounds, sound.clip), "at", sound.volume);
+		Say("basket beyond the line", "points", score.points, "baskets", score.baskets, "sound", Array.IndexOf(shoot.sounds, sound.clip) + " at " + sound.volume);
 		Hit(ball, "Wall");
 		Say("then it hits the wall", "balls", score.balls, "bounce sound", ball.GetComponent<AudioSource>().isPlaying, "streak", score.counterx2);
 
