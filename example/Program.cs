@@ -15,7 +15,7 @@ static class Program
 
 	static string Shown() => "[" + string.Join(" | ", GUI.shown) + "]";
 	static int Count(string name) => Engine.objects.Count(o => o.name == name);
-	static string Text(string name) => "\"" + Find(name).GetComponent<tk2dTextMesh>().text + "\"";
+	static string Quoted(string label) => "\"" + Text(label) + "\"";
 
 	static void Main()
 	{
@@ -119,7 +119,7 @@ static class Program
 		var hand = Find("Hand").transform;
 		var board = Find("Backboard");
 		Engine.Step(Frame);
-		Say("start", "camera x", cam.position.x, "labels", Text("ScoreLabel") + " " + Text("LivesLabel"));
+		Say("start", "camera x", cam.position.x, "labels", Quoted("ScoreLabel") + " " + Quoted("LivesLabel"));
 		Frames(3);
 		Say("tutorial, 3 s in", "hand at", hand.position);
 		Frames(2);
@@ -149,7 +149,7 @@ static class Program
 		Find("InfoPopUp").SendMessage("ShowInfo", "Nice shot!");
 		for (int i = 0; i <= 2; i++)
 		{
-			Say(i + " s after ShowInfo", "labels", Text("BestLabel") + " " + Text("ScoreLabel") + " " + Text("InfoPopUp"), "alpha", Find("InfoPopUp").GetComponent<tk2dTextMesh>().color.a);
+			Say(i + " s after ShowInfo", "labels", Quoted("BestLabel") + " " + Quoted("ScoreLabel") + " " + Quoted("InfoPopUp"), "alpha", Find("InfoPopUp").GetComponent<tk2dTextMesh>().color.a);
 			Frames(1);
 		}
 

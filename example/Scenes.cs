@@ -14,6 +14,7 @@ public static class Scenes
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
+	public static string Text(string label) => Find(label).GetComponent<tk2dTextMesh>().text;
 
 	static GameObject Prefab(string name)
 	{
@@ -74,7 +75,7 @@ public static class Scenes
 		var go = Make("LooseBall");
 		go.AddComponent<Collider>();
 		var pickUp = go.AddComponent<PickUpBall>();
-		pickUp.hud = GameObject.Find("Hud");
+		pickUp.hud = Find("Hud");
 		pickUp.Bola = go;
 		return go;
 	}
@@ -177,18 +178,18 @@ public static class Scenes
 	{
 		var ball = LooseBall();
 		Engine.Step(Frame);
-		ball.SendMessage("OnTriggerEnter", GameObject.Find("Player").collider);
+		ball.SendMessage("OnTriggerEnter", Find("Player").collider);
 		Engine.Step(Frame);
 	}
 
 	public static void Hit(GameObject ball, string wall)
 	{
-		ball.SendMessage("OnCollisionEnter", new Collision { collider = GameObject.Find(wall).collider });
+		ball.SendMessage("OnCollisionEnter", new Collision { collider = Find(wall).collider });
 	}
 
 	public static void Basket(GameObject ball)
 	{
-		ball.SendMessage("OnTriggerEnter", GameObject.Find("Basket").collider);
+		ball.SendMessage("OnTriggerEnter", Find("Basket").collider);
 	}
 
 	// Where a point of the level's world is on the screen.

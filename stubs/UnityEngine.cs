@@ -31,7 +31,7 @@ namespace UnityEngine
 				else if (r.frame < frame && Time.time >= r.wake && r.owner.gameObject.active) Advance(r);
 			Phase("LateUpdate");
 			GUI.shown.Clear();
-			Phase("OnGUI");
+			Each(b => { GUI.matrix = Matrix4x4.identity; if (b.started) b.Call("OnGUI", null); });
 			foreach (var go in objects.ToArray())
 				if (go.active && go.rigidbody != null && !go.rigidbody.isKinematic) go.transform.position += go.rigidbody.velocity * Time.deltaTime;
 			GameObject gone;
@@ -40,7 +40,7 @@ namespace UnityEngine
 			Input.click = false;
 		}
 
-		static void Phase(string message) => Each(b => { GUI.matrix = Matrix4x4.identity; if (b.started) b.Call(message, null); });
+		static void Phase(string message) => Each(b => { if (b.started) b.Call(message, null); });
 
 		static void Each(Action<MonoBehaviour> call)
 		{

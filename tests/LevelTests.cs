@@ -6,7 +6,6 @@ public class LevelTests
 {
 	static Transform Launcher => Find("Launcher").transform;
 	static Transform Cam => Find("Main Camera").transform;
-	static string Text(string name) => Find(name).GetComponent<tk2dTextMesh>().text;
 
 	static void Started()
 	{
