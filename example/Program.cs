@@ -185,6 +185,6 @@ static class Program
 		Say("Resume", "GUI", Shown(), "time", Time.timeScale);
 		Pause();
 		Click(x, 50 + 170, scale);
-		Say("Main Menu", "level", Application.loadedLevelName);
+		Say("Main Menu", "level", Application.loadedLevelName, "time", Time.timeScale);
 	}
 }

@@ -20,6 +20,7 @@ public class PauseMenuScript : MonoBehaviour {
 			test_script.enabled = false;
 		}
 		if(GUI.Button (new Rect (55, 150, 180, 40), "Main Menu")){
+			Time.timeScale = 1;
 			Application.LoadLevel("Menu");
 		}
 		

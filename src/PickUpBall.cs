@@ -37,7 +37,7 @@ public class PickUpBall : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider c){
 		
-		if(c.collider.gameObject.layer == 10)
+		if(c.collider.gameObject.layer == 10 && lanzaScript != null)
 		{
 			
 			// A held ball blocks the pickup, so only one ball is carried.

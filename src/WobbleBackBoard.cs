@@ -12,6 +12,6 @@ GameObject hoop;
 	
 	public void Wobble(){
 		iTween.PunchPosition(gameObject,iTween.Hash("z",1.0f,"y",1.0f,"time",2.0f));
-		iTween.PunchPosition(hoop,iTween.Hash("z",1.0f,"1",2.0f,"time",2.0f));
+		iTween.PunchPosition(hoop,iTween.Hash("z",1.0f,"y",2.0f,"time",2.0f));
 	}
 }

@@ -164,6 +164,6 @@ public class LevelTests
 		Assert.True(Time.timeScale == 1 && !menu.enabled);
 		Pause();
 		Click(Screen.width / 2 - 150 + 100, 220, Screen.width / 480f);
-		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(("Menu", 1f), (Application.loadedLevelName, Time.timeScale));
 	}
 }
