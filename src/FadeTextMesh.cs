@@ -3,11 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class FadeTextMesh : MonoBehaviour {
-	tk2dTextMesh sprite;
+	tk2dTextMesh textMesh;
 	public float fadeTime = 1.0f;
 	// Use this for initialization
 	void Start () {
-		sprite = gameObject.GetComponent<tk2dTextMesh>();
+		textMesh = gameObject.GetComponent<tk2dTextMesh>();
 		DoFadeIn();
 	}
 	
@@ -15,12 +15,12 @@ public class FadeTextMesh : MonoBehaviour {
 	{
 		// Starts a fade-in that chains into a fade-out, so the label shows once and then
 		// disappears.
-		StartCoroutine("FadeIn", (float)fadeTime);
+		StartCoroutine("FadeIn", fadeTime);
 	}
 	
 	public void DoFadeOut()
 	{
-		StartCoroutine("FadeOut", (float)fadeTime);
+		StartCoroutine("FadeOut", fadeTime);
 	}
 	IEnumerator FadeIn(float time)
 	{
@@ -30,12 +30,12 @@ public class FadeTextMesh : MonoBehaviour {
 			time-=Time.deltaTime;
 			// t runs from 1 down to 0, so alpha rises from 0 to 1. Color.Lerp clamps t, so a
 			// negative final time still ends at full alpha.
-			sprite.color = Color.Lerp(new Color(sprite.color.r, sprite.color.g, sprite.color.b, 1), new Color(sprite.color.r, sprite.color.g, sprite.color.b, 0), time/originalTime);
-			sprite.Commit();
+			textMesh.color = Color.Lerp(new Color(textMesh.color.r, textMesh.color.g, textMesh.color.b, 1), new Color(textMesh.color.r, textMesh.color.g, textMesh.color.b, 0), time/originalTime);
+			textMesh.Commit();
 			yield return null;
 		}
 		
-		StartCoroutine("FadeOut", (float)fadeTime);
+		StartCoroutine("FadeOut", fadeTime);
 	}
 	
 	IEnumerator FadeOut(float time)
@@ -45,8 +45,8 @@ public class FadeTextMesh : MonoBehaviour {
 		{
 			time-=Time.deltaTime;
 // Alpha falls from 1 to 0, and the colour is forced to white.
-sprite.color = Color.Lerp(new Color(1, 1, 1, 0),new Color(1, 1, 1, 1), time/originalTime);
-			sprite.Commit();
+textMesh.color = Color.Lerp(new Color(1, 1, 1, 0),new Color(1, 1, 1, 1), time/originalTime);
+			textMesh.Commit();
 			yield return null;
 		}
 	}
