@@ -50,7 +50,6 @@ public class FollowShadow : MonoBehaviour
 
 	void ScaleShadow(float distanceFromGround)
 	{
-		Vector3 shadowScale = Vector3.one * distanceFromGround;
 		float shadowSize = 2f; 
 		// Size is 2 - height/100, so a height of 31.16 gives 1.69. At heights of 100 or more it is
 		// not applied, and the shadow keeps its last scale.

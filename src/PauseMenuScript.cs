@@ -16,8 +16,7 @@ public class PauseMenuScript : MonoBehaviour {
 		if (GUI.Button (new Rect (55, 100, 180, 40), "Resume")) {
 			// Restores normal time, then disables this script so OnGUI stops drawing the menu.
 			Time.timeScale = 1;
-			PauseMenuScript test_script = GetComponent<PauseMenuScript>();
-			test_script.enabled = false;
+			GetComponent<PauseMenuScript>().enabled = false;
 		}
 		if(GUI.Button (new Rect (55, 150, 180, 40), "Main Menu")){
 			Time.timeScale = 1;
@@ -28,9 +27,8 @@ public class PauseMenuScript : MonoBehaviour {
 	}
 	void OnGUI(){
 		// resize the gui's with different screen resolutions
-		float Width = Screen.width / 480.0f;
-		Matrix4x4 ResizeFix = Matrix4x4.Scale(new Vector3(Width, Width, Width));
-		GUI.matrix = ResizeFix;
+		float scale = Screen.width / 480.0f;
+		GUI.matrix = Matrix4x4.Scale(new Vector3(scale, scale, scale));
 		// Draw the skin attached to this script 
 		GUI.skin = newSkin;
 		Screen.showCursor = true;

@@ -44,7 +44,7 @@ public class PickUpBall : MonoBehaviour {
 			if(!lanzaScript.inHand)
 			{
 
-				Destroy(Bola.gameObject);
+				Destroy(Bola);
 				lanzaScript.inHand = true;
 			}
 			
