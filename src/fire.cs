@@ -11,12 +11,12 @@ public class fire : MonoBehaviour {
 	
 	public GameObject Bird;
 	public GameObject HelpMe;
-	private GameObject BirdCraeted;
+	private GameObject BirdCreated;
 	
 	private Vector3 lastKnownPosition;
 	private Vector3 velocity2 ;
 	
-	int NumberOfBirdCraeted;
+	int NumberOfBirdCreated;
 	bool call;
 	bool canUpdateTheNumber;
 	float magnitude;
@@ -26,7 +26,7 @@ public class fire : MonoBehaviour {
 		// isInPlay lives in PlayerPrefs, shared with the camera, and is reset at every start.
 		PlayerPrefs.SetInt("isInPlay",0);
 		globe = GameObject.Find("Globe").GetComponent<tk2dSprite>();
-		NumberOfBirdCraeted = 0;
+		NumberOfBirdCreated = 0;
 		call = false;
 		canUpdateTheNumber = true;
 	}
@@ -34,7 +34,7 @@ public class fire : MonoBehaviour {
 	void Update()
 	{
 		//Check how many birds have been launched
-		if(NumberOfBirdCraeted == 3)
+		if(NumberOfBirdCreated == 3)
 		{
 			PlayerPrefs.SetInt("isInPlay",3);
 		}
@@ -71,22 +71,22 @@ public class fire : MonoBehaviour {
 					{
 						isOnFly = true;
 						
-						if(null != BirdCraeted)
+						if(null != BirdCreated)
 						{
 							// The old ball is retagged so the camera's FindWithTag("Shot") skips
 							// it.
-							BirdCraeted.tag = "OldShot";
+							BirdCreated.tag = "OldShot";
 						}
-						BirdCraeted = Instantiate(Bird, transform.position, Quaternion.identity) as GameObject; 
+						BirdCreated = Instantiate(Bird, transform.position, Quaternion.identity) as GameObject; 
 						// The ball stays kinematic while dragged, so it follows the pointer rather
 						// than physics.
-						Physics.IgnoreCollision(BirdCraeted.collider, collider);
-						BirdCraeted.rigidbody.isKinematic = true;
+						Physics.IgnoreCollision(BirdCreated.collider, collider);
+						BirdCreated.rigidbody.isKinematic = true;
 					}
-					else if(null != BirdCraeted)
+					else if(null != BirdCreated)
 					{
-						BirdCraeted.tag = "OldShot";
-                        BirdCraeted = null;
+						BirdCreated.tag = "OldShot";
+                        BirdCreated = null;
 					}
 				}
 			}
@@ -107,26 +107,26 @@ public class fire : MonoBehaviour {
 					// The ball trails the pointer but stays within DragDistance of the launcher.
 					magnitude = Mathf.Min(Vector3.Distance(transform.position, lastKnownPosition), DragDistance);
 					
-					BirdCraeted.transform.position = transform.position + (distanceVector * -magnitude);
+					BirdCreated.transform.position = transform.position + (distanceVector * -magnitude);
 				}
 				else
 				{
 					// Uses the pointer from the last held frame. Speed is 8 × pull, so a full 1.4
 					// pull gives 11.2.
 					Vector3 distanceVector = transform.position - lastKnownPosition;
-					BirdCraeted.transform.position = transform.position;
-					BirdCraeted.rigidbody.isKinematic = false;
+					BirdCreated.transform.position = transform.position;
+					BirdCreated.rigidbody.isKinematic = false;
 					
 					distanceVector.Normalize();
-					BirdCraeted.rigidbody.velocity = distanceVector * 8 * magnitude;
+					BirdCreated.rigidbody.velocity = distanceVector * 8 * magnitude;
 					isOnFly = false;
-					BirdCraeted.tag = "Shot";
+					BirdCreated.tag = "Shot";
 					
 					if(call)
 					{
 						
 						canUpdateTheNumber = false;
-						NumberOfBirdCraeted++;
+						NumberOfBirdCreated++;
 						canUpdateTheNumber = true;
 					}
 					
