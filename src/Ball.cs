@@ -34,9 +34,9 @@ public class Ball : MonoBehaviour {
 	private int contadorRebotes;
 	
 	private float timerExplo;
-	private int i;
-	private int a;
-	private int f;
+	private int fireCounter;
+	private int recorded;
+	private int counted;
 	
 	void Awake()
 	{
@@ -143,8 +143,8 @@ public class Ball : MonoBehaviour {
 			{
 				// The counter goes 1 then 2 on the first pass, so the fire effect spawns only once
 				// per ball.
-				i++;
-				if(i == 1)
+				fireCounter++;
+				if(fireCounter == 1)
 				{
 					// Setting the timer above 0.3 keeps later frames in the else branch without
 					// further accumulation.
@@ -157,7 +157,7 @@ public class Ball : MonoBehaviour {
 					_channels[1].loop = true;
 										_channels[1].minDistance = 10f;
 					
-					i++;
+					fireCounter++;
 					
 				}
 				
@@ -174,11 +174,11 @@ public class Ball : MonoBehaviour {
 		{
 			
 			//contador de balls por picarlas
-			if(f == 0)
+			if(counted == 0)
 			{
 				// Counts the ball once, on its first wall contact.
 				scoreScript.CounterBalls(1);
-				f++;
+				counted++;
 			}
 			else
 			{
@@ -200,9 +200,9 @@ public class Ball : MonoBehaviour {
 				
 			}
 			
-			// A wall hit before any basket is a miss: multipliers and fire ball reset. a blocks a
-			// later basket or second reset.
-			if(anoto == false && a == 0)
+			// A wall hit before any basket is a miss: multipliers and fire ball reset. recorded blocks
+			// a later basket or second reset.
+			if(anoto == false && recorded == 0)
 			{
 				scoreScript.boolx2x3 = false;
 				scoreScript.counterx2 = 0;
@@ -214,7 +214,7 @@ public class Ball : MonoBehaviour {
 				
 				hudScript.pasodex2ax3 = 0;
 				
-				a++;
+				recorded++;
 			}
 			
 			
@@ -227,9 +227,9 @@ public class Ball : MonoBehaviour {
 
 	public void OnTriggerEnter(Collider c) {
 		
-		// Layer 11 is the basket trigger; a == 0 means neither a basket nor a miss has been
-		// recorded yet.
-		if (c.collider.gameObject.layer == 11 && a == 0)
+		// Layer 11 is the basket trigger; recorded == 0 means neither a basket nor a miss has
+		// been recorded yet.
+		if (c.collider.gameObject.layer == 11 && recorded == 0)
 		{
 			anoto = true;
 			
@@ -238,7 +238,7 @@ public class Ball : MonoBehaviour {
 			lanzaBolaScript.PlaySound(5,0.6f);
 			
 			
-			a++;
+			recorded++;
 		}
 	}
 	
