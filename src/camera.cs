@@ -10,7 +10,7 @@ public class camera : MonoBehaviour {
 		firePosition = new Vector3(-31,0,0);
 		// The camera starts at the far end of its range.
 		transform.position = new Vector3(endPoint.x,transform.position.y,transform.position.z);
-		time = Time.time;
+		startTime = Time.time;
 	}
 	private Vector3 middle(float x) {
 		float t = (endPoint.x-firePosition.x)/(endPoint.x-firePosition.x);
@@ -19,7 +19,7 @@ public class camera : MonoBehaviour {
 		
 	}
 
-	float time;
+	float startTime;
 	void Update ()
 	{
 		// At isInPlay 4 the camera stops tracking and, each frame, re-parents gui(Clone) to
@@ -34,7 +34,7 @@ public class camera : MonoBehaviour {
 			newX = Mathf.Min(newX, endPoint.x);
 			transform.position = new Vector3(newX, transform.position.y, transform.position.z);   
 		}
-		else if(Time.time - time > 2.2f)
+		else if(Time.time - startTime > 2.2f)
 		{
 			if(gameObject.transform.position.x > firePosition.x)
 			{
